@@ -205,7 +205,8 @@ namespace Iconifier
                     switch (i.Type)
                     {
                         case IconType.File: // Copy .ico files
-                            string iconFullPath = i.Name;
+                            // A packed icon's name is relative to the package folder.
+                            string iconFullPath = Path.Combine(FullName, i.Name);
                             try
                             {
                                 File.Copy(iconFullPath, newFullPath);
