@@ -274,7 +274,7 @@ namespace Iconifier.Tests
 				System.Environment.SetEnvironmentVariable("PATH", "");
 				try
 				{
-					Dialogs.Menu(form, "Help", "Visit Ixnetor at DeviantART");
+					((ToolStripMenuItem)form.MainMenuStrip.Items[2]).DropDownItems[1].PerformClick(); // Help > Visit...
 				}
 				finally
 				{
