@@ -140,10 +140,7 @@ namespace Iconifier
 			// An .ico file is copied into the package; a program or library is referred to by its
 			// path and the index of one of its icons.
 			string file = openFileDialogIcon.FileName;
-			if (Path.GetExtension(file).ToLower() == ".ico")
-				ChangeSelectedIcon(IconType.File, file, 0);
-			else
-				ChangeSelectedIcon(IconType.Resource, file, 0);
+			ChangeSelectedIcon(Path.GetExtension(file).ToLower() == ".ico" ? IconType.File : IconType.Resource, file, 0);
 		}
 
 		void ButtonDefaultIconClick(object sender, EventArgs e)
