@@ -48,12 +48,13 @@ namespace Iconifier
 
         /// <summary>
         /// The package gets a new IconPackage with an empty FullName, so PackAndSave will place it
-        /// under PACKAGES_PATH by its Name.
+        /// under PACKAGES_PATH by its Name. The date's slashes become dashes, so that the name is
+        /// one folder.
         /// </summary>
         public static IconPackage CreateFromPinned()
         {
             IconPackage pkg = new IconPackage();
-            pkg.Name = "My current icons - " + System.DateTime.Now.ToShortDateString();
+            pkg.Name = "My current icons - " + System.DateTime.Now.ToShortDateString().Replace('/', '-');
             pkg.Author = Environment.UserName;
             pkg.Icons = GetPinnedIcons();
 
@@ -220,11 +221,11 @@ namespace Iconifier
 
                     usedFiles.Add(newFullPath);
                     string relativeIconName = Path.Combine(PKG_ICONLOCATION_DIR[(int)i.Location], Path.GetFileName(newFullPath));
-                    // Every other File icon pointing at the same source is redirected to this
-                    // copy.
+                    // Every other File icon pointing at the same source in the same location is
+                    // redirected to this copy.
                     foreach (Icon ii in this.Icons)
                     {
-                        if (ii.Type == IconType.File && ii.Name == i.Name)
+                        if (ii.Type == IconType.File && ii.Name == i.Name && ii.Location == i.Location)
                         {
                             if (ii != i)
                                 ii.Name = relativeIconName; // We don't need to copy the file twice

@@ -151,11 +151,12 @@ namespace Iconifier
 				textBoxPackageInfo.Text += (textBoxPackageInfo.Text.Length > 0 ? "\r\n\r\n" : "") + selectedPackage.Comment;
 
 				// Each preview cell is 37 pixels wide and tall. For example, 5 icons give a 185 x
-				// 32 bitmap when the box keeps its designed height of 32.
+				// 32 bitmap when the box keeps its designed height of 32. A package without icons
+				// gets a blank bitmap 1 pixel wide, as a bitmap can't be 0 wide.
 				int width = 37 * selectedPackage.Icons.Count,
 					height = pictureBoxPackage.Height;
 
-				Bitmap bmp = new Bitmap(width, height);
+				Bitmap bmp = new Bitmap(Math.Max(width, 1), height);
 
 
 				using (Graphics g = Graphics.FromImage(bmp))
@@ -406,9 +407,16 @@ namespace Iconifier
 					IconLocation al = afp.ApplyPackageTo;
 					RestartMode rm = afp.RestartMode;
 
-					IconPackage.RestoreDefaultIcons(al, rm);
+					try
+					{
+						IconPackage.RestoreDefaultIcons(al, rm);
 
-					MessageBox.Show("Your icons where successfully restored!", "Success", MessageBoxButtons.OK, MessageBoxIcon.Information);
+						MessageBox.Show("Your icons where successfully restored!", "Success", MessageBoxButtons.OK, MessageBoxIcon.Information);
+					}
+					catch (Exception ex)
+					{
+						HandleException("Unable to restore the default icons.", ex);
+					}
 				}
 			}
 		}

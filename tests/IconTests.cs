@@ -43,6 +43,12 @@ namespace Iconifier.Tests
 
 			Assert.Equal(new[] { "both/red.ico", "both/red.1.ico" }, pkg.Icons.Select(i => i.Name));
 			Assert.False(File.Exists("packages/Reds/taskbar/junk.ico"));
+
+			// Icons of one source in two locations each keep a copy in their own folder.
+			IconPackage split = Desk.Package("Split", IconLocation.Taskbar, "a.exe", "b.exe");
+			split.Icons[1].Location = IconLocation.StartMenu;
+			split.PackAndSave();
+			Assert.Equal(new[] { "taskbar/red.ico", "start menu/red.ico" }, split.Icons.Select(i => i.Name));
 		}
 
 		[Fact]

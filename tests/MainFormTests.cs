@@ -62,6 +62,7 @@ namespace Iconifier.Tests
 		public void SelectingAPackageShowsItsDetailsAndIcons()
 		{
 			Desk.Package("Reds", IconLocation.Taskbar, "notepad.exe", "calc.exe");
+			Desk.Package("Empty", IconLocation.Both);
 			using (MainForm form = Start())
 			{
 				Select(form, "Reds");
@@ -73,6 +74,9 @@ namespace Iconifier.Tests
 				ListView icons = Dialogs.Find<ListView>(form, "listViewPackageIcons");
 				Assert.Equal(2, icons.Groups[(int)IconLocation.Taskbar].Items.Count);
 				Assert.All(icons.Items.Cast<ListViewItem>(), item => Assert.Equal(item.Index, item.ImageIndex));
+
+				Select(form, "Empty");
+				Assert.Empty(icons.Items);
 			}
 		}
 
@@ -122,6 +126,11 @@ namespace Iconifier.Tests
 				}
 				Assert.Equal(new[] { "Mine" }, Names(form));
 				Assert.NotSame(first, List(form).Items[0]);
+
+				// The default name, with its date, is one folder.
+				using (new Dialogs(Dialogs.Click("OK")))
+					Dialogs.Menu(form, "Package", "Create", "From pinned");
+				Assert.Equal(Names(form), Directory.GetDirectories("packages").Select(Path.GetFileName).OrderBy(n => n));
 			}
 		}
 
@@ -258,6 +267,15 @@ namespace Iconifier.Tests
 			Assert.Equal(IconType.Default, Desk.Read(taskbar, "Calculator.lnk").Type);
 			Assert.Equal(IconType.Default, Desk.Read(taskbar, "Paint.lnk").Type);
 			Assert.Equal(IconType.Default, Desk.Read(startMenu, "Calculator.lnk").Type);
+
+			// A shortcut that can't be read is reported.
+			File.WriteAllText(Path.Combine(taskbar, "Broken.lnk"), "not a shortcut");
+			using (MainForm form = Start())
+			using (Dialogs dialogs = new Dialogs(Dialogs.Click("OK"), Dialogs.Click("OK"), Dialogs.Click("OK")))
+			{
+				Dialogs.Menu(form, "Tools", "Restore default icons");
+				Assert.Equal(new[] { "Restore icons", "Apply package", "Error" }, dialogs.Captions);
+			}
 		}
 
 		[Fact]
