@@ -27,7 +27,7 @@ namespace Iconifier
 		#region Events
 
 		public event EventHandler<IconPackageEventArgs> IconPackageAdded;
-		public event EventHandler<IconPackageEventArgs> IconPackgeRemoved;
+		public event EventHandler<IconPackageEventArgs> IconPackageRemoved;
 		public event EventHandler<IconPackageUpdatedEventArgs> IconPackageUpdated;
 
 		#endregion
@@ -105,8 +105,8 @@ namespace Iconifier
 			{
 				MainForm.HandleException("Unable to remove package directory!\n\nDirectory:\n'" + package.FullName + "'", ex);
 			}
-			if (IconPackgeRemoved != null)
-				IconPackgeRemoved(this, new IconPackageEventArgs(package));
+			if (IconPackageRemoved != null)
+				IconPackageRemoved(this, new IconPackageEventArgs(package));
 		}
 
 		/// <summary>

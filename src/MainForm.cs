@@ -22,7 +22,7 @@ namespace Iconifier
 			// loading reaches the list.
 			packageManager = new IconPackageManager();
 			packageManager.IconPackageAdded += this.packageManager_IconPackageAdded;
-			packageManager.IconPackgeRemoved += this.packageManager_IconPackageRemoved;
+			packageManager.IconPackageRemoved += this.packageManager_IconPackageRemoved;
 			packageManager.IconPackageUpdated += this.packageManager_IconPackageUpdated;
 			packageManager.LoadPackages();
 
