@@ -109,14 +109,14 @@ namespace Iconifier
         }
 
         /// <summary>
-        /// name is the path of package.xml.
+        /// fileName is the path of package.xml.
         /// </summary>
-        public static IconPackage Load(string name)
+        public static IconPackage Load(string fileName)
         {
-            IconPackage pkg = SerializationHelper.Deserialize<IconPackage>(name);
+            IconPackage pkg = SerializationHelper.Deserialize<IconPackage>(fileName);
             // FullName becomes the containing folder with its trailing separator. For example,
             // "packages\a\package.xml" gives "packages\a\".
-            pkg.FullName = name.Substring(0, name.Length - System.IO.Path.GetFileName(name).Length);
+            pkg.FullName = fileName.Substring(0, fileName.Length - System.IO.Path.GetFileName(fileName).Length);
             // Line breaks are first collapsed to "\n" and then expanded, so both "\n" and "\r\n"
             // input end up as single "\r\n" pairs.
             pkg.Comment = pkg.Comment.Replace("\r\n", "\n").Replace("\n", "\r\n");

@@ -45,15 +45,15 @@ namespace Iconifier
 		/// </summary>
 		public void LoadPackages()
 		{
-			DirectoryInfo pos = new DirectoryInfo(IconPackage.PACKAGES_PATH);
-			if (!pos.Exists)
+			DirectoryInfo packagesDir = new DirectoryInfo(IconPackage.PACKAGES_PATH);
+			if (!packagesDir.Exists)
 			{
-				pos.Create();
+				packagesDir.Create();
 				return;
 			}
 			// Each package loads on its own. A failing package is reported and skipped, and the
 			// rest still load.
-			foreach (DirectoryInfo di in pos.GetDirectories())
+			foreach (DirectoryInfo di in packagesDir.GetDirectories())
 			{
 				try
 				{

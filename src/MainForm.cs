@@ -195,7 +195,7 @@ namespace Iconifier
 
 				// imageIndex counts only icons that have a preview, so ImageList indices stay
 				// contiguous. Items without a preview get -1, which means no image.
-				int imageIndex = 0, imageIndexV2;
+				int imageIndex = 0, itemImageIndex;
 
 				foreach (Iconifier.Icon icon in selectedPackage.Icons)
 				{
@@ -203,14 +203,14 @@ namespace Iconifier
 					{
 						imageListIcons.Images.Add(icon.Preview);
 
-						imageIndexV2 = imageIndex;
+						itemImageIndex = imageIndex;
 						imageIndex++;
 					}
 					else
-						imageIndexV2 = -1;
+						itemImageIndex = -1;
 
 
-					ListViewItem item = listViewPackageIcons.Items.Add(icon.Application, imageIndexV2);
+					ListViewItem item = listViewPackageIcons.Items.Add(icon.Application, itemImageIndex);
 
 					item.SubItems.Add(icon.TargetExecutable);
 					item.SubItems.Add(icon.Name + (icon.Index > 0 ? ", " + icon.Index : ""));
