@@ -235,17 +235,14 @@ namespace Iconifier
 
 		void packageManager_IconPackageAdded(object sender, IconPackageEventArgs e)
 		{
-			MethodInvoker invoker = null;
-
 			// Manager events may arrive off the UI thread. Invoke re-enters this handler on the UI
 			// thread and waits until it has run.
 			if (this.InvokeRequired)
 			{
-				if (invoker == null)
-					invoker = delegate
-					{
-						this.packageManager_IconPackageAdded(sender, e);
-					};
+				MethodInvoker invoker = delegate
+				{
+					this.packageManager_IconPackageAdded(sender, e);
+				};
 
 				this.Invoke(invoker);
 			}
@@ -257,15 +254,12 @@ namespace Iconifier
 
 		void packageManager_IconPackageRemoved(object sender, IconPackageEventArgs e)
 		{
-			MethodInvoker invoker = null;
-
 			if (this.InvokeRequired)
 			{
-				if (invoker == null)
-					invoker = delegate
-					{
-						this.packageManager_IconPackageRemoved(sender, e);
-					};
+				MethodInvoker invoker = delegate
+				{
+					this.packageManager_IconPackageRemoved(sender, e);
+				};
 
 				this.Invoke(invoker);
 			}
@@ -277,15 +271,12 @@ namespace Iconifier
 
 		private void packageManager_IconPackageUpdated(object sender, IconPackageUpdatedEventArgs e)
 		{
-			MethodInvoker invoker = null;
-
 			if (this.InvokeRequired)
 			{
-				if (invoker == null)
-					invoker = delegate
-					{
-						this.packageManager_IconPackageUpdated(sender, e);
-					};
+				MethodInvoker invoker = delegate
+				{
+					this.packageManager_IconPackageUpdated(sender, e);
+				};
 
 				this.Invoke(invoker);
 			}
