@@ -112,7 +112,7 @@ namespace Iconifier.Tests
 	}
 
 	/// <summary>
-	/// Answers the modal dialogs that a job opens, each with the next answer in turn, and keeps
+	/// Answers the modal dialogs that a test opens, each with the next answer in turn, and keeps
 	/// their captions. A dialog left without an answer is cancelled after 30 seconds, so no test
 	/// can hang on it.
 	/// </summary>

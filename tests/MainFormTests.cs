@@ -6,7 +6,7 @@ using Xunit;
 namespace Iconifier.Tests
 {
 	/// <summary>
-	/// The jobs as a user starts them from the main window.
+	/// What a user does from the main window, through its menus and dialogs.
 	/// </summary>
 	public class MainFormTests : System.IDisposable
 	{
