@@ -6,7 +6,8 @@ using Xunit;
 namespace Iconifier.Tests
 {
 	/// <summary>
-	/// The rules that the main window rests on: reading icons, packing a package and matching pinned shortcuts.
+	/// The rules that the main window rests on: reading icons, packing a package and matching pinned
+	/// shortcuts.
 	/// </summary>
 	public class IconTests : IDisposable
 	{
